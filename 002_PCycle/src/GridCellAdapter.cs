@@ -135,9 +135,8 @@ namespace PCycle
             GregorianCalendar cal = new GregorianCalendar(yy, mm, currentDayOfMonth);
 
             // From here mm is a zero-based index into daysOfMonth and months (0 = January). A
-            // value of 1 becomes 0, and other positive values drop by one unless the previous
-            // button was clicked.
-            if (mm == 1)
+            // one-based month drops by one; after a previous-button click it is zero-based already.
+            if (mm == 1 && !ynPrevBtn)
             {
                 mm = 0;
             }
@@ -182,7 +181,7 @@ namespace PCycle
                 default:
                     if (mm == 1)
                     {
-                        indexPrev = 11;
+                        indexPrev = 0;
                         daysInPrevMonth = daysOfMonth[indexPrev];
                         
                     }
@@ -210,9 +209,8 @@ namespace PCycle
             {
                 if (year == DateTime.Now.Year)
                 {
-                    // DayOfWeek counts from Sunday = 0, so this is one less than the weekday
-                    // number.
-                    trailingSpaces = (int)DateTime.Now.DayOfWeek - 1;
+                    // DayOfWeek of the 1st counts from Sunday = 0: the number of leading cells.
+                    trailingSpaces = (int)new DateTime(year, 1, 1).DayOfWeek;
                 }
                 else
                 {
@@ -252,6 +250,11 @@ namespace PCycle
                 {
                     daysInMonth++;
                 }
+                // March's leading cells end on 29 February.
+                if (mm == 2)
+                {
+                    daysInPrevMonth++;
+                }
             }
 
             //Print Dates
@@ -264,9 +267,8 @@ namespace PCycle
 
             for (int i = 1; i <= daysInMonth; i++)
             {
-                // Only the day number is compared with today, so the same day of any shown month
-                // is marked BLUE.
-                if (i == DateTime.Now.Day)
+                // Today is marked BLUE, in its own month and year only.
+                if (i == DateTime.Now.Day && mm + 1 == DateTime.Now.Month && yy == DateTime.Now.Year)
                 {
                     // Each cell is stored as "day-COLOUR-Month-year", for example
                     // "5-WHITE-March-2024". It is read back by splitting on '-'.
@@ -364,13 +366,46 @@ namespace PCycle
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
             View row = convertView;
+            if (row == null)
+            {
+                row = LayoutInflater.From(context).Inflate(mRowLayout, null);
+                row.Click += gridcell_onClick;
+            }
+            gridLayout = row.FindViewById<LinearLayout>(Resource.Id.gridLayout);
+            gridcellDate = row.FindViewById<TextView>(Resource.Id.gridcellDate);
+            gridcellFullDate = row.FindViewById<TextView>(Resource.Id.gridcellFullDate);
 
+            // The cell reads "day-COLOUR-Month-year".
+            string[] day_color = itemsList[position].Split('-');
+            DateTime dtCell = DateTime.ParseExact(day_color[0] + " " + day_color[2] + " " + day_color[3], "d MMMM yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            gridcellDate.Text = day_color[0];
+            gridcellFullDate.Text = dtCell.ToShortDateString();
+            if (day_color[1] == "GREY")
+            {
+                gridcellDate.SetTextColor(Android.Graphics.Color.LightGray);
+            }
+            else if (day_color[1] == "BLUE")
+            {
+                gridcellDate.SetTextColor(Android.Graphics.Color.Blue);
+            }
+            else
+            {
+                gridcellDate.SetTextColor(Android.Graphics.Color.White);
+            }
+
+            // Days inside a predicted period are marked.
+            if (_listDataPassed != null && _listDataPassed.Any(p => dtCell >= p.dtStartDate.Date && dtCell <= p.dtEndDate.Date))
+            {
+                gridLayout.SetBackgroundColor(Android.Graphics.Color.Red);
+            }
             return row;
         }
 
 
         public void gridcell_onClick(object sender, EventArgs e)
         {
+            string date_month_year = ((View)sender).FindViewById<TextView>(Resource.Id.gridcellFullDate).Text;
+            Toast.MakeText(context, date_month_year, ToastLength.Short).Show();
         }
 
     }

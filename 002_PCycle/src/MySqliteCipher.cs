@@ -188,6 +188,7 @@ namespace PCycle
 
                         //Fertility
                         var predictInfoFertility = new TBL_PredictFertilityOvuCycle();
+                        predictInfoFertility.nIDPredict = predictInfo.nID;
                         predictInfoFertility.dtCreated = DateTime.Now.ToLocalTime();
                         // Ovulation falls 14 days before the next cycle start: a start of 1 Mar
                         // with a 28-day cycle gives a next start of 29 Mar and ovulation on 15
@@ -296,8 +297,7 @@ namespace PCycle
             {
                 if (getCountCat.Count() == 1)
                 {
-                    // Fertility rows are not cleared before regeneration, so every rebuild adds a
-                    // further set next to the old ones.
+                    // Predictions and fertility rows are cleared before regeneration.
                     Delete_Predict_Cycle_Tables();
                     TBL_Calculate_Cycle oldRecords = getCountCat.ElementAt(0);
                     
@@ -337,6 +337,7 @@ namespace PCycle
                 using (connection)
                 {
                     connection.DeleteAll<TBL_Predict_Cycle>();
+                    connection.DeleteAll<TBL_PredictFertilityOvuCycle>();
                     ReturnVAlue = true;
                 }
 
@@ -511,9 +512,9 @@ namespace PCycle
             List<TBL_Predict_Cycle> objReturn = new List<TBL_Predict_Cycle>();
             var connection = GetConnectionString();
        
-            // Only predictions lying wholly inside the range are returned; a period that crosses
-            // either boundary is left out.
-            TableQuery<TBL_Predict_Cycle> item = connection.Table<TBL_Predict_Cycle>().Where(x =>x.dtStartDate >= txtDateChoosen && x.dtEndDate <= txtEndDates).OrderBy(x => x.nID);
+            // Predictions that overlap the range are returned, a period crossing either boundary
+            // included.
+            TableQuery<TBL_Predict_Cycle> item = connection.Table<TBL_Predict_Cycle>().Where(x =>x.dtStartDate <= txtEndDates && x.dtEndDate >= txtDateChoosen).OrderBy(x => x.nID);
             foreach (TBL_Predict_Cycle itemInfo in item)
             {
                 objReturn.Add(itemInfo);
@@ -560,12 +561,10 @@ namespace PCycle
             for (int nI = 0; nI < item.Count(); nI++)
             {
 
-                if (item.ElementAt(nI).nYear == dtCalendarShow.Year)
+                // Year and month both come from dtStartDate.
+                if (item.ElementAt(nI).dtStartDate.Year == dtCalendarShow.Year)
                 {
 
-                    // The year comes from nYear, which is shifted one cycle ahead, while the month
-                    // comes from dtStartDate; near a year boundary the two can refer to different
-                    // cycles.
                     if (item.ElementAt(nI).dtStartDate.Month == dtCalendarShow.Month)
                     {
 
@@ -589,7 +588,7 @@ namespace PCycle
             for (int nI = 0; nI < item.Count(); nI++)
             {
 
-                if (item.ElementAt(nI).nYear == dtCalendarShow.Year)
+                if (item.ElementAt(nI).dtStartDate.Year == dtCalendarShow.Year)
                 {
 
                     if (item.ElementAt(nI).dtStartDate.Month == dtCalendarShow.Month)
@@ -685,6 +684,44 @@ namespace PCycle
         /// implicit conversion.
         /// </summary>
         public float? nYear { get; set; }
+    }
+    public class TBL_Predict_Cycle
+    {
+
+
+        [PrimaryKey, AutoIncrement]
+        public int nID { get; set; }
+        public DateTime dtCreated { get; set; }
+        public DateTime dtStartDate { get; set; }
+        public DateTime dtEndDate { get; set; }
+        public DateTime dtEndDateWhole { get; set; }
+        public DateTime dtEndDateWholeCycle { get; set; }
+        public int? nDay { get; set; }
+        public int? nCycleLength { get; set; }
+        public int? nMonth { get; set; }
+        public float? nYear { get; set; }
+        public bool ynRemindSet { get; set; }
+    }
+    public class TBL_PredictFertilityOvuCycle
+    {
+
+
+        [PrimaryKey, AutoIncrement]
+        public int nID { get; set; }
+        public int nIDPredict { get; set; }
+        public DateTime dtCreated { get; set; }
+        public DateTime dtOvulationDate { get; set; }
+        public DateTime dtStartFertDate { get; set; }
+        public DateTime dtEndFertDate { get; set; }
+        public bool ynRemindSet { get; set; }
+    }
+    public class TBL_Reminders
+    {
+
+
+        [PrimaryKey, AutoIncrement]
+        public int nID { get; set; }
+        public int nIDPredict { get; set; }
     }
 
     
