@@ -8,11 +8,12 @@ namespace Tests
 {
     public class DataTests
     {
-        readonly MySqliteCipher data = new MySqliteCipher();
+        readonly MySqliteCipher data;
 
         public DataTests()
         {
             Phone.Reset();
+            data = new MySqliteCipher();
             data.CheckDatabase();
         }
 

@@ -10,10 +10,14 @@ using PCycle;
 
 namespace Tests
 {
-    /// <summary>Drives the app as the device host does; the database lives in a temporary HOME.</summary>
+    /// <summary>Drives the app as the device host does; the database lives in a temporary HOME's Personal folder.</summary>
     static class Phone
     {
-        static Phone() => Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory("pcycle").FullName);
+        static Phone()
+        {
+            Environment.SetEnvironmentVariable("HOME", Directory.CreateTempSubdirectory("pcycle").FullName);
+            Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
+        }
 
         /// <summary>Closes every screen and deletes the database.</summary>
         public static void Reset()

@@ -11,6 +11,8 @@ using Android.Graphics;
 using Android.Views;
 using Android.Widget;
 
+// A phone gives the app its Personal folder, where PCycle.db lives; here it is $HOME/Documents.
+Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
 Type launcher = typeof(PCycle.MainActivity).Assembly.GetTypes()
     .Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 Application.Context.StartActivity(new Intent(Application.Context, launcher));
