@@ -60,13 +60,11 @@ namespace Android.App
 
         public virtual void Finish()
         {
-            bool wasTop = CurrentActivityIs(this);
+            bool wasTop = Android.App.Application.CurrentActivity == this;
             BackStack.Remove(this);
             if (wasTop && BackStack.Count > 0)
                 BackStack[BackStack.Count - 1].OnResume();
         }
-
-        static bool CurrentActivityIs(Activity a) => BackStack.Count > 0 && BackStack[BackStack.Count - 1] == a;
 
         public void SetContentView(int layoutResId) =>
             contentView = LayoutInflater.From(this).Inflate(layoutResId, null);
