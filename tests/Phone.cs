@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Views;
@@ -59,17 +60,11 @@ namespace Tests
             Tap(Resource.Id.btnSave);
         });
 
-        /// <summary>The rows of a list or the cells of a grid, each as its first text view's text.</summary>
+        /// <summary>The texts of a list's rows.</summary>
         public static string[] Rows(int id)
         {
             var list = View<AdapterView>(id);
-            var rows = new string[list.Adapter.Count];
-            for (int i = 0; i < rows.Length; i++)
-            {
-                View view = list.Adapter.GetView(i, null, list);
-                rows[i] = view is TextView text ? text.Text : view.FindViewById<TextView>(Resource.Id.gridcellFullDate).Text;
-            }
-            return rows;
+            return Enumerable.Range(0, list.Adapter.Count).Select(i => ((TextView)list.Adapter.GetView(i, null, list)).Text).ToArray();
         }
     }
 }

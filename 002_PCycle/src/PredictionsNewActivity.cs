@@ -58,11 +58,10 @@ namespace PCycle
                 _PredictPeriodList = _MySqliteCipher.GetPeriodDataPre();
                 foreach (TBL_Predict_Cycle predict in _PredictPeriodList)
                 {
-                    string row = predict.dtStartDate.ToShortDateString() + " - " + predict.dtEndDate.ToShortDateString();
+                    string row = Span(predict.dtStartDate, predict.dtEndDate);
                     foreach (TBL_PredictFertilityOvuCycle fert in _MySqliteCipher.GetFertPrebynID(predict.nID))
                     {
-                        row += ", fertile " + fert.dtStartFertDate.ToShortDateString() + " - " + fert.dtEndFertDate.ToShortDateString()
-                            + ", ovulation " + fert.dtOvulationDate.ToShortDateString();
+                        row += ", fertile " + FertileWindow(fert);
                     }
                     rows.Add(row);
                 }
@@ -73,7 +72,7 @@ namespace PCycle
                 _PeriodList = _MySqliteCipher.GetPeriodData();
                 foreach (TBL_Calculate_Cycle period in _PeriodList)
                 {
-                    rows.Add(period.dtStartDate.ToShortDateString() + " - " + period.dtEndDate.ToShortDateString() + ", cycle " + period.nCycleLength + " days");
+                    rows.Add(Span(period.dtStartDate, period.dtEndDate) + ", cycle " + period.nCycleLength + " days");
                 }
             }
             listItems.Adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleListItem1, rows);
@@ -104,18 +103,27 @@ namespace PCycle
             List<string> legend = new List<string>();
             foreach (TBL_Predict_Cycle predict in _MySqliteCipher.GetPeriodDataPreLegend(dtShownMonth))
             {
-                legend.Add("Predicted period " + predict.dtStartDate.ToShortDateString() + " - " + predict.dtEndDate.ToShortDateString());
+                legend.Add("Predicted period " + Span(predict.dtStartDate, predict.dtEndDate));
             }
             foreach (TBL_PredictFertilityOvuCycle fert in _MySqliteCipher.GetFertOvdByCalendarDAte(dtShownMonth))
             {
-                legend.Add("Fertile " + fert.dtStartFertDate.ToShortDateString() + " - " + fert.dtEndFertDate.ToShortDateString()
-                    + ", ovulation " + fert.dtOvulationDate.ToShortDateString());
+                legend.Add("Fertile " + FertileWindow(fert));
             }
             foreach (TBL_Calculate_Cycle period in _MySqliteCipher.GetPeriodDatesByCalendarDAte(dtShownMonth))
             {
-                legend.Add("Logged period " + period.dtStartDate.ToShortDateString() + " - " + period.dtEndDate.ToShortDateString());
+                legend.Add("Logged period " + Span(period.dtStartDate, period.dtEndDate));
             }
             lblLegend.Text = string.Join("\n", legend);
+        }
+
+        private static string Span(DateTime dtStart, DateTime dtEnd)
+        {
+            return dtStart.ToShortDateString() + " - " + dtEnd.ToShortDateString();
+        }
+
+        private static string FertileWindow(TBL_PredictFertilityOvuCycle fert)
+        {
+            return Span(fert.dtStartFertDate, fert.dtEndFertDate) + ", ovulation " + fert.dtOvulationDate.ToShortDateString();
         }
 
         private void btnPrevMonth_Click(object sender, EventArgs e)

@@ -34,13 +34,12 @@ namespace Android.App
     public class Activity : Context
     {
         internal static readonly List<Activity> BackStack = new List<Activity>();
-        View contentView;
 
         public Intent Intent { get; set; }
         public Application Application => (Application)Android.App.Application.Context;
         public ActionBar ActionBar { get; } = new ActionBar();
         public IWindowManager WindowManager { get; } = new WindowManagerImpl();
-        public View ContentView => contentView;
+        public View ContentView { get; private set; }
 
         internal static void Launch(Intent intent)
         {
@@ -67,9 +66,9 @@ namespace Android.App
         }
 
         public void SetContentView(int layoutResId) =>
-            contentView = LayoutInflater.From(this).Inflate(layoutResId, null);
+            ContentView = LayoutInflater.From(this).Inflate(layoutResId, null);
 
-        public T FindViewById<T>(int id) where T : View => contentView?.FindViewById<T>(id);
+        public T FindViewById<T>(int id) where T : View => ContentView?.FindViewById<T>(id);
     }
 
     public class ActionBar

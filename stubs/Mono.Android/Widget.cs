@@ -70,8 +70,12 @@ namespace Android.Widget
         public override int Count => objects.Count;
         public override Java.Lang.Object GetItem(int position) => objects[position]?.ToString();
         public override long GetItemId(int position) => position;
-        public override View GetView(int position, View convertView, ViewGroup parent) =>
-            convertView ?? new TextView { Text = objects[position]?.ToString() };
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            var view = (TextView)convertView ?? new TextView();
+            view.Text = objects[position]?.ToString();
+            return view;
+        }
     }
 
     public abstract class AdapterView : ViewGroup
