@@ -72,7 +72,7 @@ namespace PCycle
 
             // Java.Util.Date's (year, month, day) constructor treats year as an offset from 1900
             // and month as zero-based, while DateTime values are absolute and one-based.
-            currentDate = new Java.Util.Date(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Date.Day);
+            currentDate = new Java.Util.Date(DateTime.Now.Year - 1900, DateTime.Now.Month - 1, DateTime.Now.Date.Day);
 
             //Print Month
             printMonth(month, year, ynPrevBtn);

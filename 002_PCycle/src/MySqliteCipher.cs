@@ -120,6 +120,7 @@ namespace PCycle
         {
             string StatusString = "";
             bool ReturnVAlue = false;
+            bool ynFailed = false;
             SQLiteConnection _connection = GetConnectionString();
             TableQuery<TBL_Calculate_Cycle> getCount = _connection.Table<TBL_Calculate_Cycle>();
             if (getCount.Count() > 0)
@@ -198,10 +199,13 @@ namespace PCycle
                         predictInfoFertility.dtEndFertDate = predictInfoFertility.dtOvulationDate.AddDays(1);
                         predictInfoFertility.ynRemindSet = false;
 
-                        StatusString = InsertData(predictInfoFertility);
+                        string StatusFertility = InsertData(predictInfoFertility);
 
-                        // Only the fertility insert's status decides the result; a failed period
-                        // insert just above is overwritten and not reported.
+                        // A pass succeeds only when both the period and the fertility insert do.
+                        if (StatusString.Contains("Inserted"))
+                        {
+                            StatusString = StatusFertility;
+                        }
                         if (StatusString.Contains("Inserted"))
                         {
                             ReturnVAlue = true;
@@ -213,6 +217,7 @@ namespace PCycle
                         {
                             ReturnVAlue = false;
                             StatusString = "Error";
+                            ynFailed = true;
 
                         }
                     }
@@ -220,6 +225,7 @@ namespace PCycle
                     {
                         string Stringvalue = (Eupdate.Message).ToString();
                         StatusString = "Error";
+                        ynFailed = true;
                     }
                 }
 
@@ -227,9 +233,9 @@ namespace PCycle
 
 
             }
-            // The status of the last loop pass only. An empty table returns an empty string, which
-            // callers do not treat as "Inserted".
-            return StatusString;
+            // "Error" when any loop pass failed, else the status of the last pass. An empty table
+            // returns an empty string, which callers do not treat as "Inserted".
+            return ynFailed ? "Error" : StatusString;
         }
 
         public SQLiteConnection GetConnectionString()
