@@ -202,11 +202,7 @@ namespace PCycle
                         string StatusFertility = InsertData(predictInfoFertility);
 
                         // A pass succeeds only when both the period and the fertility insert do.
-                        if (StatusString.Contains("Inserted"))
-                        {
-                            StatusString = StatusFertility;
-                        }
-                        if (StatusString.Contains("Inserted"))
+                        if (StatusString.Contains("Inserted") && StatusFertility.Contains("Inserted"))
                         {
                             ReturnVAlue = true;
                             countItem++;
