@@ -40,7 +40,7 @@ namespace PCycle
             {
                 Toast.MakeText(this, "The end date can't be before the start date", ToastLength.Short).Show();
             }
-            // CheckDBForREcords steps through the cycles by this length, so it must be above 0.
+            // CheckDBForRecords steps through the cycles by this length, so it must be above 0.
             else if (!int.TryParse(txtCycleLength.Text, out nCycleLength) || nCycleLength <= 0)
             {
                 Toast.MakeText(this, "The cycle length must be a whole number of days above 0", ToastLength.Short).Show();

@@ -32,16 +32,16 @@ namespace PCycle
         public bool AddcycleInfo(TBL_Calculate_Cycle toAddcycleInfoPassed)
         {
 
-            bool ReturnVAlue = false;
+            bool ReturnValue = false;
                 if (File.Exists(pathToDatabase))
             {
-                ReturnVAlue = CalculateDays28Cycle(toAddcycleInfoPassed);
+                ReturnValue = CalculateDays28Cycle(toAddcycleInfoPassed);
             }
-            return ReturnVAlue;
+            return ReturnValue;
         }
         public bool CalculateDays28Cycle(TBL_Calculate_Cycle cycleInfoPassed)
         {
-            bool ReturnVAlue = false;
+            bool ReturnValue = false;
             string StatusString = "";
             try
             {
@@ -70,7 +70,7 @@ namespace PCycle
                     info.nDaysTotal = cycleInfoPassed.nDaysTotal;
                     if (InsertData(info).Contains("Inserted"))
                     {
-                        ReturnVAlue = true;
+                        ReturnValue = true;
 
                     }
 
@@ -91,15 +91,15 @@ namespace PCycle
                     if (InsertData(info).Contains("Inserted"))
                     {
                         // Predictions are built only when the table was empty before this insert,
-                        // so the record just inserted becomes row 0 that CheckDBForREcords reads
+                        // so the record just inserted becomes row 0 that CheckDBForRecords reads
                         // back.
-                        if (CheckDBForREcords(info).Contains("Inserted"))
+                        if (CheckDBForRecords(info).Contains("Inserted"))
                         {
-                            ReturnVAlue = true;
+                            ReturnValue = true;
 
                         }
                         else
-                        { ReturnVAlue = false; }
+                        { ReturnValue = false; }
 
                     }
                 }
@@ -112,14 +112,14 @@ namespace PCycle
                 string Stringvalue=(db.Message).ToString();
 
             }
-            return ReturnVAlue;
+            return ReturnValue;
         }
 
 
-        public string CheckDBForREcords(TBL_Calculate_Cycle cycleInfoPassed)
+        public string CheckDBForRecords(TBL_Calculate_Cycle cycleInfoPassed)
         {
             string StatusString = "";
-            bool ReturnVAlue = false;
+            bool ReturnValue = false;
             bool ynFailed = false;
             SQLiteConnection _connection = GetConnectionString();
             TableQuery<TBL_Calculate_Cycle> getCount = _connection.Table<TBL_Calculate_Cycle>();
@@ -128,16 +128,16 @@ namespace PCycle
                 DateTime dStart = new DateTime();
                 DateTime dtCompareStart = new DateTime();
                 DateTime dtEndDay = new DateTime();
-                int currentYEar = DateTime.Now.Year;
-                DateTime datStartDate = new DateTime(currentYEar, 1, 1);
+                int currentYear = DateTime.Now.Year;
+                DateTime datStartDate = new DateTime(currentYear, 1, 1);
                 DateTime newYearEndDate = new DateTime();
                 DateTime datEndDate = new DateTime();
-                newYearEndDate = new DateTime(currentYEar, 12, 31);
+                newYearEndDate = new DateTime(currentYear, 12, 31);
                 // The prediction horizon runs to the end of July of next year: for 2024 it is 31
                 // Dec 2024 plus 7 months, giving 31 Jul 2025.
                 datEndDate = newYearEndDate.AddMonths(7);
-                double NuserInputDays = 0;
-                NuserInputDays = Convert.ToDouble(cycleInfoPassed.nCycleLength);
+                double nUserInputDays = 0;
+                nUserInputDays = Convert.ToDouble(cycleInfoPassed.nCycleLength);
                 // The first row in storage order is the seed, whatever record is passed in; the
                 // passed record supplies only nCycleLength and the month/year offset.
                 TBL_Calculate_Cycle oldRecords = getCount.ElementAt(0);
@@ -182,8 +182,8 @@ namespace PCycle
                         // Month and year are taken one user cycle after the start date, not from
                         // the start itself, so a period starting on 20 Jan with a 28-day cycle is
                         // filed under February.
-                        predictInfo.nMonth = date.AddDays(NuserInputDays).Month;
-                        predictInfo.nYear = date.AddDays(NuserInputDays).Year;
+                        predictInfo.nMonth = date.AddDays(nUserInputDays).Month;
+                        predictInfo.nYear = date.AddDays(nUserInputDays).Year;
                         StatusString = InsertData(predictInfo);
 
 
@@ -204,14 +204,14 @@ namespace PCycle
                         // A pass succeeds only when both the period and the fertility insert do.
                         if (StatusString.Contains("Inserted") && StatusFertility.Contains("Inserted"))
                         {
-                            ReturnVAlue = true;
+                            ReturnValue = true;
                             countItem++;
 
 
                         }
                         else
                         {
-                            ReturnVAlue = false;
+                            ReturnValue = false;
                             StatusString = "Error";
                             ynFailed = true;
 
@@ -259,7 +259,7 @@ namespace PCycle
         /// Returns "Inserted" on success, or a message starting with "SQLite error:" that never
         /// contains "Inserted", so callers test for that substring.
         /// </summary>
-        public string InsertData(object inserObject)
+        public string InsertData(object insertObject)
         {
             string vStatus = "Inserted";
             var connection = GetConnectionString();
@@ -267,7 +267,7 @@ namespace PCycle
             {
                 using (connection)
                 {
-                    connection.Insert(inserObject);
+                    connection.Insert(insertObject);
                 }
             
             }
@@ -303,7 +303,7 @@ namespace PCycle
                     Delete_Predict_Cycle_Tables();
                     TBL_Calculate_Cycle oldRecords = getCountCat.ElementAt(0);
                     
-                   CheckDBForREcords(oldRecords);
+                   CheckDBForRecords(oldRecords);
                 }
                 else
                 {
@@ -332,7 +332,7 @@ namespace PCycle
         public bool Delete_Predict_Cycle_Tables()
         {
 
-            bool ReturnVAlue = false;
+            bool ReturnValue = false;
             var connection = GetConnectionString();
             try
             {
@@ -340,21 +340,21 @@ namespace PCycle
                 {
                     connection.DeleteAll<TBL_Predict_Cycle>();
                     connection.DeleteAll<TBL_PredictFertilityOvuCycle>();
-                    ReturnVAlue = true;
+                    ReturnValue = true;
                 }
 
             }
             catch (Exception Eupdate)
             {
-                ReturnVAlue = false;
+                ReturnValue = false;
             }
-            return ReturnVAlue;
+            return ReturnValue;
         }
 
         public bool Delete_Predict_Cycle_TablesAll()
         {
 
-            bool ReturnVAlue = false;
+            bool ReturnValue = false;
             var connection = GetConnectionString();
             try
             {
@@ -365,36 +365,36 @@ namespace PCycle
                     connection.DeleteAll<TBL_PredictFertilityOvuCycle>();
                     connection.DeleteAll<TBL_Reminders>();
                     
-                    ReturnVAlue = true;
+                    ReturnValue = true;
                 }
 
             }
             catch (Exception Eupdate)
             {
-                ReturnVAlue = false;
+                ReturnValue = false;
             }
-            return ReturnVAlue;
+            return ReturnValue;
         }
 
         public bool Delete_Calculate_Cycle_Tables()
         {
 
-            bool ReturnVAlue = false;
+            bool ReturnValue = false;
             var connection = GetConnectionString();
             try
             {
                 using (connection)
                 {
                     connection.DeleteAll<TBL_Calculate_Cycle>();
-                    ReturnVAlue = true;
+                    ReturnValue = true;
                 }
 
             }
             catch (Exception Eupdate)
             {
-                ReturnVAlue = false;
+                ReturnValue = false;
             }
-            return ReturnVAlue;
+            return ReturnValue;
         }
         public bool DeleteDatabaseWhole()
         {
@@ -438,7 +438,7 @@ namespace PCycle
             }
             return objReturn;
         }
-        public List<TBL_Calculate_Cycle> GetPeriodDatesByCalendarDAte(DateTime dtCalendarShow)
+        public List<TBL_Calculate_Cycle> GetPeriodDatesByCalendarDate(DateTime dtCalendarShow)
         {
             List<TBL_Calculate_Cycle> objReturn = new List<TBL_Calculate_Cycle>();
             var connection = GetConnectionString();
@@ -468,7 +468,7 @@ namespace PCycle
             }
             return objReturn;
         }
-        public List<TBL_PredictFertilityOvuCycle> GetFertOvdByCalendarDAte(DateTime dtCalendarShow)
+        public List<TBL_PredictFertilityOvuCycle> GetFertOvdByCalendarDate(DateTime dtCalendarShow)
         {
             List<TBL_PredictFertilityOvuCycle> objReturn = new List<TBL_PredictFertilityOvuCycle>();
             var connection = GetConnectionString();
@@ -654,16 +654,16 @@ namespace PCycle
         }
         public bool AddReminderBynPredictID(TBL_Reminders objPredictTBL)
         {
-            bool ReturnVAlue = false;
+            bool ReturnValue = false;
             string StatusString = "";
             StatusString = InsertData(objPredictTBL);
             if (StatusString.Contains("Inserted"))
             {
-                ReturnVAlue = true;
+                ReturnValue = true;
             }
 
 
-            return ReturnVAlue;
+            return ReturnValue;
         }
 
     }

@@ -105,11 +105,11 @@ namespace PCycle
             {
                 legend.Add("Predicted period " + Span(predict.dtStartDate, predict.dtEndDate));
             }
-            foreach (TBL_PredictFertilityOvuCycle fert in _MySqliteCipher.GetFertOvdByCalendarDAte(dtShownMonth))
+            foreach (TBL_PredictFertilityOvuCycle fert in _MySqliteCipher.GetFertOvdByCalendarDate(dtShownMonth))
             {
                 legend.Add("Fertile " + FertileWindow(fert));
             }
-            foreach (TBL_Calculate_Cycle period in _MySqliteCipher.GetPeriodDatesByCalendarDAte(dtShownMonth))
+            foreach (TBL_Calculate_Cycle period in _MySqliteCipher.GetPeriodDatesByCalendarDate(dtShownMonth))
             {
                 legend.Add("Logged period " + Span(period.dtStartDate, period.dtEndDate));
             }
