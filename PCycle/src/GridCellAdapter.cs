@@ -23,7 +23,7 @@ namespace PCycle
         string[] months = { "January", "February", "March", "April", "May", "June", "July",
                             "August", "September", "October", "November", "December" };
         int[] daysOfMonth = { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
-        int trailingSpaces;
+        int leadingSpaces;
 
         private List<TBL_Predict_Cycle> _listDataPassed;
 
@@ -123,7 +123,7 @@ namespace PCycle
         {
             var c = Java.Util.Calendar.Instance;
 
-            trailingSpaces = 0;
+            leadingSpaces = 0;
             int daysInPrevMonth = 0;
             int indexPrev = 0;
             int yyOrgPrev = 0;
@@ -210,7 +210,7 @@ namespace PCycle
                 if (year == DateTime.Now.Year)
                 {
                     // DayOfWeek of the 1st counts from Sunday = 0: the number of leading cells.
-                    trailingSpaces = (int)new DateTime(year, 1, 1).DayOfWeek;
+                    leadingSpaces = (int)new DateTime(year, 1, 1).DayOfWeek;
                 }
                 else
                 {
@@ -222,11 +222,11 @@ namespace PCycle
                     string strChangeDate = (mm + 1) + "/" + 1 + "/" + year;
                     dt = Convert.ToDateTime(strChangeDate, System.Globalization.CultureInfo.InvariantCulture);
 
-                    trailingSpaces = (int)dt.DayOfWeek - 1;
-                    // The -1 and ++ cancel out, so trailingSpaces equals the weekday of the 1st,
+                    leadingSpaces = (int)dt.DayOfWeek - 1;
+                    // The -1 and ++ cancel out, so leadingSpaces equals the weekday of the 1st,
                     // with Sunday = 0. That is the number of leading cells from the previous
                     // month. For example, a 1st on Wednesday gives 3.
-                    trailingSpaces++;
+                    leadingSpaces++;
                 }
 
             }
@@ -237,8 +237,8 @@ namespace PCycle
 
                 dt = Convert.ToDateTime(strChangeDate, System.Globalization.CultureInfo.InvariantCulture);
 
-                trailingSpaces = (int)dt.DayOfWeek - 1;
-                trailingSpaces++;
+                leadingSpaces = (int)dt.DayOfWeek - 1;
+                leadingSpaces++;
                 
             }
             
@@ -258,11 +258,11 @@ namespace PCycle
             }
 
             //Print Dates
-            for (int i = 0; i < trailingSpaces; i++)
+            for (int i = 0; i < leadingSpaces; i++)
             {
                 // Leading cells count up to the last day of the previous month. For example, with
                 // a 30-day previous month and 3 spaces, the cells are 28, 29 and 30.
-                itemsList.Add(((daysInPrevMonth - trailingSpaces) + 1 + i) + "-GREY-" + months[indexPrev] + "-" + yyOrgPrev);
+                itemsList.Add(((daysInPrevMonth - leadingSpaces) + 1 + i) + "-GREY-" + months[indexPrev] + "-" + yyOrgPrev);
             }
 
             for (int i = 1; i <= daysInMonth; i++)

@@ -224,11 +224,11 @@ namespace PCycle
 
         private void btnCalendarView_Click(object sender, EventArgs e)
         {
-            Intent PreditionScreenIntent = new Intent(this, typeof(PredictionsNewActivity));
+            Intent CalendarScreenIntent = new Intent(this, typeof(PredictionsNewActivity));
             // The "MyData" extra selects the view PredictionsNewActivity shows: "1" predictions,
             // "2" past periods, "3" calendar.
-            PreditionScreenIntent.PutExtra("MyData", "3");
-            StartActivity(PreditionScreenIntent);
+            CalendarScreenIntent.PutExtra("MyData", "3");
+            StartActivity(CalendarScreenIntent);
         }
 
         private void btnAddLogView_Click(object sender, EventArgs e)
@@ -240,9 +240,9 @@ namespace PCycle
 
         private void btnPredictions_Click(object sender, EventArgs e)
         {
-            Intent PreditionScreenIntent = new Intent(this, typeof(PredictionsNewActivity));
-            PreditionScreenIntent.PutExtra("MyData", "1");
-            StartActivity(PreditionScreenIntent);
+            Intent PredictionScreenIntent = new Intent(this, typeof(PredictionsNewActivity));
+            PredictionScreenIntent.PutExtra("MyData", "1");
+            StartActivity(PredictionScreenIntent);
         }
 
         private void btnPastPeriod_Click(object sender, EventArgs e)
