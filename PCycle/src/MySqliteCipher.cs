@@ -46,7 +46,7 @@ namespace PCycle
             try
             {
 
-                SQLiteConnection _connection = GetConnectionString();
+                SQLiteConnection _connection = GetConnection();
                 TableQuery<TBL_Calculate_Cycle> getCount = _connection.Table<TBL_Calculate_Cycle>();
                 if (getCount.Count() > 0)
                 {
@@ -121,7 +121,7 @@ namespace PCycle
             string StatusString = "";
             bool ReturnValue = false;
             bool ynFailed = false;
-            SQLiteConnection _connection = GetConnectionString();
+            SQLiteConnection _connection = GetConnection();
             TableQuery<TBL_Calculate_Cycle> getCount = _connection.Table<TBL_Calculate_Cycle>();
             if (getCount.Count() > 0)
             {
@@ -234,7 +234,7 @@ namespace PCycle
             return ynFailed ? "Error" : StatusString;
         }
 
-        public SQLiteConnection GetConnectionString()
+        public SQLiteConnection GetConnection()
         {
             // Every call opens a new connection; the true flag stores DateTime values as ticks,
             // which keeps the >= and <= comparisons in GetCalendarDataPerMonth chronological.
@@ -243,7 +243,7 @@ namespace PCycle
         }
         protected void CreateDatabase()
         {
-            var connection = GetConnectionString();
+            var connection = GetConnection();
             // Disposing here closes the connection right after table creation; CreateTable leaves
             // existing tables unchanged.
             using (connection)
@@ -262,7 +262,7 @@ namespace PCycle
         public string InsertData(object insertObject)
         {
             string vStatus = "Inserted";
-            var connection = GetConnectionString();
+            var connection = GetConnection();
             try
             {
                 using (connection)
@@ -282,7 +282,7 @@ namespace PCycle
         public bool DeleteListItemCalCycle(int nIDPassed)
         {
             bool ReturnValue = false;
-            var connection = GetConnectionString();
+            var connection = GetConnection();
             TableQuery<TBL_Calculate_Cycle> getCount = connection.Table<TBL_Calculate_Cycle>().Where(v => v.nID.Equals(nIDPassed));
             foreach (TBL_Calculate_Cycle oldRecords in getCount)
             {
@@ -319,7 +319,7 @@ namespace PCycle
         public bool DeleteListItemPredictCycle(int nIDPassed)
         {
             bool ReturnValue = false;
-            var connection = GetConnectionString();
+            var connection = GetConnection();
             TableQuery<TBL_Predict_Cycle> getCount = connection.Table<TBL_Predict_Cycle>().Where(v => v.nID.Equals(nIDPassed));
             foreach (TBL_Predict_Cycle oldRecords in getCount)
             {
@@ -333,7 +333,7 @@ namespace PCycle
         {
 
             bool ReturnValue = false;
-            var connection = GetConnectionString();
+            var connection = GetConnection();
             try
             {
                 using (connection)
@@ -355,7 +355,7 @@ namespace PCycle
         {
 
             bool ReturnValue = false;
-            var connection = GetConnectionString();
+            var connection = GetConnection();
             try
             {
                 using (connection)
@@ -380,7 +380,7 @@ namespace PCycle
         {
 
             bool ReturnValue = false;
-            var connection = GetConnectionString();
+            var connection = GetConnection();
             try
             {
                 using (connection)
@@ -410,7 +410,7 @@ namespace PCycle
         public List<TBL_Calculate_Cycle> GetPeriodData()
         {
             List<TBL_Calculate_Cycle> objReturn = new List<TBL_Calculate_Cycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
 
             TableQuery<TBL_Calculate_Cycle> item = connection.Table<TBL_Calculate_Cycle>().OrderByDescending(x => x.nID);
@@ -426,7 +426,7 @@ namespace PCycle
         public List<TBL_PredictFertilityOvuCycle> GetFertData()
         {
             List<TBL_PredictFertilityOvuCycle> objReturn = new List<TBL_PredictFertilityOvuCycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
 
             TableQuery<TBL_PredictFertilityOvuCycle> item = connection.Table<TBL_PredictFertilityOvuCycle>().OrderBy(x => x.nID);
@@ -441,7 +441,7 @@ namespace PCycle
         public List<TBL_Calculate_Cycle> GetPeriodDatesByCalendarDate(DateTime dtCalendarShow)
         {
             List<TBL_Calculate_Cycle> objReturn = new List<TBL_Calculate_Cycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
 
             TableQuery<TBL_Calculate_Cycle> item = connection.Table<TBL_Calculate_Cycle>().OrderByDescending(x => x.nID);
@@ -471,7 +471,7 @@ namespace PCycle
         public List<TBL_PredictFertilityOvuCycle> GetFertOvdByCalendarDate(DateTime dtCalendarShow)
         {
             List<TBL_PredictFertilityOvuCycle> objReturn = new List<TBL_PredictFertilityOvuCycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
 
             TableQuery<TBL_PredictFertilityOvuCycle> item = connection.Table<TBL_PredictFertilityOvuCycle>().OrderByDescending(x => x.nID);
@@ -500,7 +500,7 @@ namespace PCycle
         public List<TBL_Predict_Cycle> GetPeriodDataPreFirst()
         {
             List<TBL_Predict_Cycle> objReturn = new List<TBL_Predict_Cycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
             TBL_Predict_Cycle item = connection.Table<TBL_Predict_Cycle>().Take(1).FirstOrDefault();
 
@@ -512,7 +512,7 @@ namespace PCycle
         public List<TBL_Predict_Cycle> GetCalendarDataPerMonth(DateTime txtDateChoosen, DateTime txtEndDates)
         {
             List<TBL_Predict_Cycle> objReturn = new List<TBL_Predict_Cycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
        
             // Predictions that overlap the range are returned, a period crossing either boundary
             // included.
@@ -527,7 +527,7 @@ namespace PCycle
         public List<TBL_Predict_Cycle> GetPeriodDataPre()
         {
             List<TBL_Predict_Cycle> objReturn = new List<TBL_Predict_Cycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
             // Rows whose start equals dtEndDateWhole, which happens when the seed period has zero
             // length, are excluded.
@@ -557,7 +557,7 @@ namespace PCycle
         public List<TBL_Predict_Cycle> GetPeriodDataPreLegend(DateTime dtCalendarShow)
         {
             List<TBL_Predict_Cycle> objReturn = new List<TBL_Predict_Cycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
             TableQuery<TBL_Predict_Cycle> item = connection.Table<TBL_Predict_Cycle>().Where(x => x.dtStartDate != x.dtEndDateWhole).OrderBy(x => x.nID);
             for (int nI = 0; nI < item.Count(); nI++)
@@ -583,7 +583,7 @@ namespace PCycle
         public List<TBL_Predict_Cycle> GetPeriodDataPreMain(DateTime dtCalendarShow)
         {
             List<TBL_Predict_Cycle> objReturn = new List<TBL_Predict_Cycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
             // The same filter as in GetPeriodDataPreLegend, but newest rows come first.
             TableQuery<TBL_Predict_Cycle> item = connection.Table<TBL_Predict_Cycle>().Where(x => x.dtStartDate != x.dtEndDateWhole).OrderByDescending(x => x.nID);
@@ -609,7 +609,7 @@ namespace PCycle
         public List<TBL_Predict_Cycle> GetPeriodPrebynID(int idPredictTBL )
         {
             List<TBL_Predict_Cycle> objReturn = new List<TBL_Predict_Cycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
              TableQuery<TBL_Predict_Cycle> item = connection.Table<TBL_Predict_Cycle>().Where(x => x.nID == idPredictTBL).OrderBy(x => x.nID);
 
@@ -624,7 +624,7 @@ namespace PCycle
         public List<TBL_PredictFertilityOvuCycle> GetFertPrebynID(int idPredictTBL)
         {
             List<TBL_PredictFertilityOvuCycle> objReturn = new List<TBL_PredictFertilityOvuCycle>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
             TableQuery<TBL_PredictFertilityOvuCycle> item = connection.Table<TBL_PredictFertilityOvuCycle>().Where(x => x.nIDPredict == idPredictTBL).OrderBy(x => x.nID);
 
@@ -640,7 +640,7 @@ namespace PCycle
         public List<TBL_Reminders> GetReminderBynPredictID(int idPredictTBL)
         {
             List<TBL_Reminders> objReturn = new List<TBL_Reminders>();
-            var connection = GetConnectionString();
+            var connection = GetConnection();
 
             TableQuery<TBL_Reminders> item = connection.Table<TBL_Reminders>().Where(x => x.nIDPredict == idPredictTBL).OrderBy(x => x.nID);
 
