@@ -244,7 +244,7 @@ namespace PCycle
             
 
             //Leap Year Feature
-            if (cal.IsLeapYear(((Java.Util.Calendar)cal).Get(CalendarField.Year)))
+            if (cal.IsLeapYear(cal.Get(CalendarField.Year)))
             {
                 if (mm == 1)
                 {
@@ -280,12 +280,9 @@ namespace PCycle
                 }
             }
 
-            long counts = itemsList.Count();
-            int cnt = (int)counts;
-
             // 42 cells make six rows of seven days. Whatever is left after the leading cells and
             // the month itself is filled with days 1, 2, … of the following month.
-            int CntAbsence = 42 - cnt;
+            int CntAbsence = 42 - itemsList.Count;
 
             if (CntAbsence > 0)
             {
@@ -297,9 +294,9 @@ namespace PCycle
                     // This reads cell j from the front of the list, not the cell just added.
                     string[] splitDay = itemsList[j].Split('-');
 
-                    var valDay = ((Java.Lang.Object)splitDay[0]).ToString();
-                    var valMonth = ((Java.Lang.Object)splitDay[2]).ToString();
-                    var valYear = ((Java.Lang.Object)splitDay[3]).ToString();
+                    var valDay = splitDay[0];
+                    var valMonth = splitDay[2];
+                    var valYear = splitDay[3];
 
                     int iMonth = 0;
 

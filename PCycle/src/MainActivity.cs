@@ -60,8 +60,8 @@ namespace PCycle
             // GetMetrics refreshes the same DisplayMetrics object that Resources returns, and the
             // height and width below are read from it.
             WindowManager.DefaultDisplay.GetMetrics(displayMetrics);         
-            int screenHeight = (int)Resources.DisplayMetrics.HeightPixels;
-            int screenWidth = (int)Resources.DisplayMetrics.WidthPixels;
+            int screenHeight = Resources.DisplayMetrics.HeightPixels;
+            int screenWidth = Resources.DisplayMetrics.WidthPixels;
             int actionbarheight = 100;
             int actualHeight = screenHeight - actionbarheight;
              parentLayout = FindViewById<LinearLayout>(Resource.Id.mainParentLayout);
@@ -102,8 +102,8 @@ namespace PCycle
             linearLayMainTop2 = FindViewById<LinearLayout>(Resource.Id.LinearLayoutMainTop2);
             // The main container is given the full screen height even though the action bar and ad
             // also take space.
-            LinearLayMainViewParams = new LinearLayout.LayoutParams(-1, screenHeight);
-            linearLayMainTop1ViewParams = new LinearLayout.LayoutParams(-1, LinearMainWt);
+            LinearLayMainViewParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, screenHeight);
+            linearLayMainTop1ViewParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, LinearMainWt);
             LinearLayMain.LayoutParameters = LinearLayMainViewParams;
             linearLayMainTop1.LayoutParameters = linearLayMainTop1ViewParams;
             // Both top sections share one LayoutParams instance, so changing it later resizes both
@@ -126,9 +126,9 @@ namespace PCycle
             btnCalendarView = FindViewById<Button>(Resource.Id.btnCalendarView);
             btnPredictions = FindViewById<Button>(Resource.Id.btnPeriodPrediction);
             btnPeriodHistory = FindViewById<Button>(Resource.Id.btnPastPeriod);
-            // Each button takes half the screen width, and -1 (MatchParent) fills the row height;
+            // Each button takes half the screen width, and MatchParent fills the row height;
             // the 3-pixel side margins push the pair slightly past the row width.
-            btnsViewParams = new LinearLayout.LayoutParams(screenWidth/2, -1);
+            btnsViewParams = new LinearLayout.LayoutParams(screenWidth/2, ViewGroup.LayoutParams.MatchParent);
             btnsViewParams.SetMargins(3, 2, 3, 2);
             btnAddLogView.LayoutParameters = btnsViewParams;
             btnCalendarView.LayoutParameters = btnsViewParams;
@@ -321,7 +321,7 @@ namespace PCycle
             }
             // Success is detected by comparing against the literal "Database Copied", so an
             // exception message or an empty source file both skip the success toast.
-            if (returnString != null && returnString.ToString().Equals("Database Copied"))
+            if (returnString != null && returnString.Equals("Database Copied"))
             {
                 Toast.MakeText(Android.App.Application.Context, "Database Copied", ToastLength.Short).Show(); 
             }
