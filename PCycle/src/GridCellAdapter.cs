@@ -142,15 +142,10 @@ namespace PCycle
             }
             else if (mm > 0)
             {
-                if (ynPrevBtn)
-                {
-                    mm = mm;
-                }
-                else
+                if (!ynPrevBtn)
                 {
                     mm--;
                 }
-                
             }
 
             // February is stored as 28 days; the leap-year step below adds the extra day when mm
